@@ -1,0 +1,149 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps exactly one gameplay-side camera active and tracks it in actualGpOneCamera.
+/// </summary>
+public class CameraManager : MonoBehaviour
+{
+	public GameObject GpOneGameplayCamera;
+	public GameObject GpOneInterfaceCamera;
+	public GameObject[] GpOneBucleCameras;
+	public GameObject[] GpOneCutsceneCameras;
+	public GameObject[] GpOneReplayCameras;
+
+	Camera actualGpOneCamera;
+
+	public void SetBucleCamera()
+	{
+		DeactivateAllCameras();
+
+		// Must run before any crossfade method, because those read actualGpOneCamera and would
+		// fail while it is null.
+		SetGpOneCamera(GpOneBucleCameras[0].camera);
+	}
+
+	public void SetCutsceneInCamera()
+	{
+		int cameraIndex = Random.Range(0, GpOneCutsceneCameras.Length);
+		DeactivateAllCameras();
+
+		DoCrossFade(actualGpOneCamera.camera, GpOneCutsceneCameras[cameraIndex].camera, 1f);
+
+		SetGpOneCamera(GpOneCutsceneCameras[cameraIndex].camera);
+	}
+
+	public void SetGameplayCamera()
+	{
+		DeactivateAllCameras();
+
+		ResetGameplayCameras();
+
+		// No crossfade when coming from a cutscene or gameplay camera; matched by GameObject name.
+		if(!actualGpOneCamera.gameObject.name.Contains("Cutscene") && !actualGpOneCamera.gameObject.name.Contains("Gameplay"))
+		{
+			DoCrossFade(actualGpOneCamera.camera, GpOneGameplayCamera.camera, 1f);
+		}
+
+		SetGpOneCamera(GpOneGameplayCamera.camera);
+
+		FreezeGameplayCamera(false);
+	}
+
+	public void SetReplayCamera()
+	{
+		int cameraIndex = Random.Range(0, GpOneReplayCameras.Length);
+		DeactivateAllCameras();
+
+		DoCrossFade(actualGpOneCamera.camera, GpOneReplayCameras[cameraIndex].camera, .5f);
+
+		SetGpOneCamera(GpOneReplayCameras[cameraIndex].camera);
+	}
+
+	public void SetHUDCamera(bool active)
+	{
+		GpOneInterfaceCamera.SetActive(active);
+	}
+
+	/// <summary>
+	/// The number is one-based; e.g. "2" keeps the second loop camera and deactivates the others.
+	/// Non-numeric text throws.
+	/// </summary>
+	public void ChangeGPBucleCamera(string num)
+	{
+		int gpCameraNum = int.Parse(num);
+
+		for(int i = GpOneBucleCameras.Length; i > 0; i--)
+		{
+			if(i == gpCameraNum)
+			{
+				SetGpOneCamera(GpOneBucleCameras[i - 1].camera);
+			}
+			else
+			{
+				GpOneBucleCameras[i - 1].gameObject.SetActive(false);
+			}
+		}
+	}
+
+	public void FreezeGameplayCamera(bool freeze)
+	{
+		GpOneGameplayCamera.gameObject.GetComponent<GyroController>().enabled = !freeze;
+	}
+
+	/// <summary>
+	/// Also freezes the gyro control; SetGameplayCamera unfreezes it last.
+	/// </summary>
+	private void DeactivateAllCameras()
+	{
+		GpOneGameplayCamera.SetActive(false);
+		foreach(GameObject cam in GpOneBucleCameras) cam.SetActive(false);
+		foreach(GameObject cam in GpOneCutsceneCameras) cam.SetActive(false);
+		foreach(GameObject cam in GpOneReplayCameras) cam.SetActive(false);
+		FreezeGameplayCamera(true);
+	}
+
+	public void SetFOV(int newFOV, int oldFOV, float time)
+	{
+		TweenFOV cameraFOV = this.GpOneGameplayCamera.GetComponent<TweenFOV>();
+
+		// Adds the tween on first use and reuses it after that; both paths restart it from oldFOV.
+		if(cameraFOV == null)
+		{
+			cameraFOV = this.GpOneGameplayCamera.AddComponent<TweenFOV>();
+
+			cameraFOV.duration = time;
+			cameraFOV.from = oldFOV;
+			cameraFOV.to = newFOV;
+			cameraFOV.Reset();
+			cameraFOV.Play(true);
+		}
+		else
+		{
+			cameraFOV.duration = time;
+			cameraFOV.from = oldFOV;
+			cameraFOV.to = newFOV;
+			cameraFOV.Reset();
+			cameraFOV.Play(true);
+		}
+	}
+
+	public void DoCrossFade(Camera cameraOut, Camera cameraIn, float fadeTime)
+	{
+	}
+
+	private void ResetGameplayCameras()
+	{
+		// Small random jitter of up to 0.02 units so each throw's view differs slightly.
+		float _xPos = Random.Range(-0.02f, 0.02f);
+		float _yPos = Random.Range(-0.02f, 0.02f);
+		GpOneGameplayCamera.transform.position = new Vector3(_xPos, _yPos, -2.92f);
+		GpOneGameplayCamera.transform.rotation = Quaternion.identity;
+		GpOneGameplayCamera.camera.fieldOfView = 10;
+	}
+
+	private void SetGpOneCamera(Camera cam)
+	{
+		this.actualGpOneCamera = cam;
+		actualGpOneCamera.gameObject.SetActive(true);
+	}
+}

@@ -13,6 +13,10 @@ public class CameraManager : MonoBehaviour
 
 	Camera actualGpOneCamera;
 
+	Camera fadingCamera;
+	float fadeDuration;
+	float fadeElapsed;
+
 	public void SetBucleCamera()
 	{
 		DeactivateAllCameras();
@@ -127,8 +131,34 @@ public class CameraManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Keeps the old view drawn over the new one while it fades out over fadeTime, then turns it off.
+	/// </summary>
 	public void DoCrossFade(Camera cameraOut, Camera cameraIn, float fadeTime)
 	{
+		fadingCamera = cameraOut;
+		fadeDuration = fadeTime;
+		fadeElapsed = 0f;
+
+		cameraOut.depth = cameraIn.depth + 1;
+		cameraOut.gameObject.SetActive(true);
+	}
+
+	private void Update()
+	{
+		if(fadingCamera != null)
+		{
+			fadeElapsed += Time.deltaTime;
+			if(fadeElapsed >= fadeDuration)
+			{
+				// The view that is live again is never turned off.
+				if(fadingCamera != actualGpOneCamera)
+				{
+					fadingCamera.gameObject.SetActive(false);
+				}
+				fadingCamera = null;
+			}
+		}
 	}
 
 	private void ResetGameplayCameras()

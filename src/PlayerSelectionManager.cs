@@ -91,6 +91,21 @@ public class PlayerSelectionManager : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Sent by a dropped figure: every name box that holds a figure takes its name.
+	/// </summary>
+	private void CheckSlots() {
+		foreach (UIInput[] boxes in new UIInput[][] { InputBoxesOnePlayer, InputBoxesTwoPlayers, InputBoxesThreePlayers, InputBoxesFourPlayers }) {
+			foreach (UIInput input in boxes) {
+				DragDropItem item = input.GetComponentInChildren<DragDropItem>();
+				if (item != null) {
+					input.text = item.Name;
+				}
+			}
+		}
+		CheckInputs();
+	}
+
+	/// <summary>
 	/// Play stays hidden while any box in the active group is empty, which means every box in that
 	/// group counts, not only the first Players.Length.
 	/// </summary>

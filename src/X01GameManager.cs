@@ -48,6 +48,11 @@ public class X01GameManager : GameplayManager
 
     public override void BeginResult()
     {
+        // A checkout ends the game: rank by points left before the result shows them.
+        if (isGameFinished)
+        {
+            SetRanking();
+        }
         NGUITools.PlaySound(soundBank.Result, NGUITools.soundVolume);
         gameplayUIManager.SetResultHUD();
         cameraManager.SetBucleCamera();

@@ -27,18 +27,26 @@ public static class Game
 	}
 
 	/// <summary>Boots, then opens a game scene for the given mode and players, up to the first presentation.</summary>
-	public static void StartGame(string scene, string mode, params string[] players)
+	public static void StartGame(string scene, string mode, int rounds, params string[] players)
 	{
 		Boot();
+		Manager.NumRounds = rounds;
 		Manager.GameMode = mode;
 		Manager.Players = players;
-		Manager.ActualArcadeLevel = 0;
-		if (mode == "Arcade")
-		{
-			Manager.NumRounds = Manager.ArcadeLevels[0].Rounds;
-			Manager.NumPoints = Manager.ArcadeLevels[0].Target;
-		}
 		Application.LoadLevel(scene);
+		Host.Wait(0.5f);
+	}
+
+	/// <summary>An arcade run of one player from the given level (0 is the first).</summary>
+	public static void StartArcade(int level)
+	{
+		Boot();
+		Manager.ActualArcadeLevel = level;
+		Manager.NumRounds = Manager.ArcadeLevels[level].Rounds;
+		Manager.NumPoints = Manager.ArcadeLevels[level].Target;
+		Manager.GameMode = "Arcade";
+		Manager.Players = new[] { "Ann" };
+		Application.LoadLevel("GameplayScene");
 		Host.Wait(0.5f);
 	}
 

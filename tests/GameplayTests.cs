@@ -113,6 +113,8 @@ public class GameplayTests
 		Assert.Equal(order[0].PoleScore + " mm", Game.Text("PlaceScore1"));
 		Assert.Equal(order[1].PoleScore + " mm", Game.Text("PlaceScore2"));
 		Assert.Equal(0, order[0].TotalScore);
+		GameObject[] darts = GameObject.FindGameObjectsWithTag("Dart");
+		Assert.Equal(Color.blue, darts[darts.Length - 1].renderer.materials.Single(m => m.name == "lambert12 (Instance)").color);
 	}
 
 	[Fact]

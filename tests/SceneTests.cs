@@ -105,7 +105,7 @@ public class SceneTests
 		Assert.Equal(-2.92f, gameplay.transform.position.z, 4);
 		Host.Tilt(10, 0);
 		Host.Wait(0.1f);
-		Assert.True(gameplay.transform.forward.y < -0.1f);
+		Assert.True((gameplay.transform.rotation * new Vector3(0, 0, 1)).y < -0.1f);
 		Game.Actual.ChangeState(Structs.PlayerState.View);
 		Host.Wait(0.3f);
 		Assert.Equal(40f, gameplay.fieldOfView);

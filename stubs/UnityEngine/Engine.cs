@@ -267,16 +267,10 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public bool isPlaying;
-
-		public void Play()
+		public void Stop()
 		{
-			isPlaying = true;
-			Debug.Log("Plays " + clip.name + " on " + gameObject.name);
+			Debug.Log("Stops " + gameObject.name);
 		}
-
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class Collider : Component

@@ -37,12 +37,6 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = (GameObject)original;
-			return Runtime.Instantiate(source, null, true, source.transform.position, source.transform.rotation);
-		}
-
 		public static void Destroy(Object obj)
 		{
 			if (obj) Runtime.destroyQueue.Add(obj);
@@ -189,8 +183,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public string tag { get { return gameObject.tag; } }
-
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }

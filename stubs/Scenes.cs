@@ -249,11 +249,11 @@ public static class StandInScenes
 		return go;
 	}
 
-	private static void Zone(GameObject board, string name, float x, float y, int layer, float size = 0.12f)
+	private static void Zone(GameObject board, string name, float x, float y, int layer, float size = 0.12f, float z = 0f)
 	{
 		GameObject zone = Make(name, board);
 		zone.layer = layer;
-		zone.transform.localPosition = new Vector3(x, y, 0);
+		zone.transform.localPosition = new Vector3(x, y, z);
 		zone.AddComponent<BoxCollider>().size = new Vector3(size, size, 0.01f);
 	}
 
@@ -307,8 +307,7 @@ public static class StandInScenes
 		Zone(board, "X1_20", 0, 0.2f, 9);
 		Zone(board, "X2_20", -0.2f, 0, 10);
 		Zone(board, "X3_20", 0, -0.2f, 11);
-		Zone(board, "Surround", 0, 0, 8, 1.2f);
-		board.transform.children[5].localPosition = new Vector3(0, 0, 0.02f);
+		Zone(board, "Surround", 0, 0, 8, 1.2f, 0.02f);
 
 		GameObject replay = Make("ReplayManager");
 		replay.AddComponent<ReplayManager>();

@@ -78,10 +78,7 @@ public class MenuTests
 	[Fact]
 	public void PurchasedVersionHidesTheShopAndUnlocksClassicAndX01()
 	{
-		Game.Boot();
-		PlayerPrefsX.SetBool("Full_App", true);
-		Host.Start("MainMenu");
-		Host.Wait(0.1f);
+		Unlocked();
 		Assert.False(Game.Shown("ShopBtn"));
 		Assert.True(Host.Tap("X01Btn"));
 		Assert.True(Game.Shown("X01Panel"));

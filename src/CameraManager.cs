@@ -14,6 +14,7 @@ public class CameraManager : MonoBehaviour
 	Camera actualGpOneCamera;
 
 	Camera fadingCamera;
+	float fadingDepth;
 	float fadeDuration;
 	float fadeElapsed;
 
@@ -132,11 +133,17 @@ public class CameraManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keeps the old view drawn over the new one while it fades out over fadeTime, then turns it off.
+	/// Keeps the old view drawn over the new one while it fades out over fadeTime, then turns it off. Its own depth
+	/// comes back when the fade ends or the next one cuts it short.
 	/// </summary>
 	public void DoCrossFade(Camera cameraOut, Camera cameraIn, float fadeTime)
 	{
+		if(fadingCamera != null)
+		{
+			fadingCamera.depth = fadingDepth;
+		}
 		fadingCamera = cameraOut;
+		fadingDepth = cameraOut.depth;
 		fadeDuration = fadeTime;
 		fadeElapsed = 0f;
 
@@ -151,6 +158,7 @@ public class CameraManager : MonoBehaviour
 			fadeElapsed += Time.deltaTime;
 			if(fadeElapsed >= fadeDuration)
 			{
+				fadingCamera.depth = fadingDepth;
 				// The view that is live again is never turned off.
 				if(fadingCamera != actualGpOneCamera)
 				{

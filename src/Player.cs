@@ -237,7 +237,7 @@ public class Player : MonoBehaviour
 
             if (multiplicator > 1)
             {
-                EndThrow();
+                gameManager.GameplayManager.Invoke("BeginReplay", 1.0f);
             }
             else
             {

@@ -1,6 +1,7 @@
 // Stand-in for the EZReplayManager replay asset (not the asset): records the transforms of marked objects each frame
 // from Record to Stop, and Play puts them back frame by frame (a negative speed plays that many times slower);
-// at the end, with exitOnFinished, or on StopReplay, the objects return to where they were live.
+// at the end, with exitOnFinished, or on StopReplay, the objects return to where they were live; a replay that exits
+// when finished then sends CompletedReplay to its own object.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -82,7 +83,11 @@ public class EZReplayManager : MonoBehaviour
 		{
 			if ((int)position < frames.Count) Apply(frames[(int)position]);
 			position += step;
-			if ((int)position >= frames.Count && exitOnFinished) StopReplay();
+			if ((int)position >= frames.Count && exitOnFinished)
+			{
+				StopReplay();
+				gameObject.SendMessage("CompletedReplay", SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 }

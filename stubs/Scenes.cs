@@ -276,6 +276,8 @@ public static class StandInScenes
 		gameplayCamera.camera.fieldOfView = 10;
 		gameplayCamera.AddComponent<GyroController>();
 		cameras.GpOneInterfaceCamera = Cam("InterfaceCamera", cameraManager, true);
+		// The HUD is drawn above every world camera, a crossfading one too.
+		cameras.GpOneInterfaceCamera.camera.depth = 2;
 		cameras.GpOneBucleCameras = new GameObject[] { Cam("BucleCamera1", cameraManager, false), Cam("BucleCamera2", cameraManager, false) };
 		cameras.GpOneCutsceneCameras = new GameObject[] { Cam("CutsceneCamera1", cameraManager, false), Cam("CutsceneCamera2", cameraManager, false) };
 		foreach (GameObject cutscene in cameras.GpOneCutsceneCameras) Button("SkipCutsceneBtn", cutscene, director, "BeginPlayerGameplay");
@@ -375,7 +377,6 @@ public static class StandInScenes
 		playerUI.TargetLbl = Label("TargetLbl", playerUI.NormalUI);
 		playerUI.TotalScoreLbl = Label("TotalLbl", playerUI.NormalUI);
 		Button("HomeBtn", hud, director, "GoHome");
-		Button("ReplayBtn", hud, director, "BeginReplay");
 
 		GameObject replayHUD = ui.ReplayHUD = Make("ReplayHUD", gui, false);
 		Label("ReplayLbl", replayHUD, "REPLAY");

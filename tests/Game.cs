@@ -73,6 +73,12 @@ public static class Game
 		Host.Wait(0.1f);
 		Host.Press("Fire1");
 		Host.Wait(1.5f);
+		// A double or triple is playing its replay by now: skipping it goes on to the throw's end.
+		if (Shown("ReplayHUD"))
+		{
+			Host.Tap("SkipReplayBtn");
+			Host.Wait(1.1f);
+		}
 	}
 
 	public static Player Actual { get { return Manager.GameplayManager.PlayersManager.ActualPlayer; } }

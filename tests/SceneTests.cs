@@ -57,26 +57,36 @@ public class SceneTests
 	}
 
 	[Fact]
-	public void ReplayPlaysTheLastThrowSlowlyThenResumesTheThrowsEnd()
+	public void ATripleReplaysItsFlightSlowlyThenTheNextDartComesByItself()
 	{
 		Game.StartArcade(0);
 		Game.Aim();
-		Game.Throw("X1_25");
+		Host.Tilt(4, 0);
+		Host.Wait(0.1f);
+		Host.Press("Fire1");
+		Host.Wait(1.2f);
 		GameObject dart = GameObject.FindGameObjectsWithTag("Dart")[0];
 		float landed = dart.transform.position.z;
-		Assert.True(Host.Tap("ReplayBtn"));
+		Assert.False(Active("ReplayHUD"));
+		Host.Wait(0.2f);
 		Assert.True(Active("ReplayHUD"));
 		Assert.True(Active("ReplayCamera1") || Active("ReplayCamera2"));
+		Assert.Equal(Structs.PlayerState.Idle, Game.Actual.PlayerState);
 		Host.Wait(0.2f);
 		Assert.True(dart.transform.position.z < -1f);
+		Host.Press("Fire1");
 		Host.Wait(0.3f);
 		Assert.InRange(dart.transform.position.z, -1.4f, -0.5f);
-		Host.Tap("SkipReplayBtn");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Dart"));
+		Host.Wait(4.5f);
+		Assert.True(Active("ReplayHUD"));
+		Host.Wait(1.5f);
 		Assert.Equal(landed, dart.transform.position.z, 4);
-		Host.Wait(1.1f);
 		Assert.True(Active("GameplayHUD"));
 		Assert.True(Active("GameplayCamera"));
 		Assert.Equal(Structs.PlayerState.Pointing, Game.Actual.PlayerState);
+		Assert.Equal(60, Game.Actual.TotalScore);
+		Assert.Equal("2", Game.Text("DartsLeftLbl"));
 	}
 
 	[Fact]
@@ -96,6 +106,7 @@ public class SceneTests
 		Assert.True(Active("BucleCamera2"));
 		Host.Wait(0.2f);
 		Assert.False(Active("BucleCamera2"));
+		Assert.Equal(0f, fading.depth);
 		Host.Tap("SkipCutsceneBtn");
 		Camera gameplay = Camera.main;
 		Assert.Equal("GameplayCamera", gameplay.gameObject.name);
@@ -112,7 +123,12 @@ public class SceneTests
 		Game.Actual.ChangeState(Structs.PlayerState.Pointing);
 		Host.Wait(0.3f);
 		Assert.Equal(10f, gameplay.fieldOfView);
-		Game.Throw("X1_50");
+		Game.Throw("X3_20");
+		Game.Throw("X2_20");
+		Host.Wait(1f);
+		Camera[] world = cameras.GpOneBucleCameras.Concat(cameras.GpOneCutsceneCameras).Concat(cameras.GpOneReplayCameras).Select(go => go.camera).Append(gameplay).ToArray();
+		Assert.All(world, cam => Assert.Equal(0f, cam.depth));
+		Assert.True(cameras.GpOneInterfaceCamera.camera.depth > 1f);
 		cameras.SetHUDCamera(false);
 		Assert.False(Active("InterfaceCamera"));
 	}

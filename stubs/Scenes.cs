@@ -416,6 +416,17 @@ public static class StandInScenes
 		foreach (FieldInfo field in typeof(GameplayUIManager).GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public)) field.SetValue(fades, field.GetValue(ui));
 
 		Make("Debug").AddComponent<DebugController>();
-		Label("DebugLbl", Make("Debug - Panel"), "DEBUG");
+		GameObject debugPanel = Make("Debug - Panel");
+		Label("DebugLbl", debugPanel, "DEBUG");
+		UIPopupList loopCamera = Popup("LoopCamera", debugPanel, "1", "1", "2");
+		loopCamera.eventReceiver = cameraManager;
+		loopCamera.functionName = "ChangeGPBucleCamera";
+		UICheckbox hudCamera = Make("HUD", debugPanel).AddComponent<UICheckbox>();
+		hudCamera.eventReceiver = cameraManager;
+		hudCamera.functionName = "SetHUDCamera";
+		UICheckbox spin = Make("Spin", debugPanel).AddComponent<UICheckbox>();
+		spin.isChecked = false;
+		spin.eventReceiver = board;
+		spin.functionName = "set_Running";
 	}
 }

@@ -95,9 +95,13 @@ public class SceneTests
 		Game.StartArcade(0);
 		CameraManager cameras = GameObject.Find("CameraManager").GetComponent<CameraManager>();
 		Assert.True(Active("BucleCamera1"));
-		cameras.ChangeGPBucleCamera("2");
+		Host.Select("LoopCamera", "2");
 		Assert.False(Active("BucleCamera1"));
 		Assert.True(Active("BucleCamera2"));
+		Host.Select("LoopCamera", "1");
+		Assert.True(Active("BucleCamera1"));
+		Host.Select("LoopCamera", "2");
+		Assert.False(Active("BucleCamera1"));
 		Host.Tap("PresentationBtn");
 		Assert.True(Active("CutsceneCamera1") || Active("CutsceneCamera2"));
 		Camera fading = GameObject.Find("BucleCamera2").camera;
@@ -129,8 +133,10 @@ public class SceneTests
 		Camera[] world = cameras.GpOneBucleCameras.Concat(cameras.GpOneCutsceneCameras).Concat(cameras.GpOneReplayCameras).Select(go => go.camera).Append(gameplay).ToArray();
 		Assert.All(world, cam => Assert.Equal(0f, cam.depth));
 		Assert.True(cameras.GpOneInterfaceCamera.camera.depth > 1f);
-		cameras.SetHUDCamera(false);
+		Host.Check("HUD", false);
 		Assert.False(Active("InterfaceCamera"));
+		Host.Check("HUD", true);
+		Assert.True(Active("InterfaceCamera"));
 	}
 
 	[Fact]
@@ -150,8 +156,9 @@ public class SceneTests
 	public void SpinningBoardTurnsItsSpeedInDegreesASecond()
 	{
 		Game.StartArcade(0);
-		GameObject board = GameObject.Find("Dartboard");
-		board.GetComponent<DartboardManager>().Running = true;
+		Host.Check("Spin", true);
+		Host.Wait(1f);
+		Host.Check("Spin", false);
 		Host.Wait(1f);
 		Vector3 zone = GameObject.Find("X1_25").transform.position;
 		Assert.Equal(0.2f * (float)System.Math.Cos(System.Math.PI / 18), zone.x, 3);

@@ -60,15 +60,43 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
+/// <summary>A new selection is sent as functionName's text argument to eventReceiver, where one is set.</summary>
 public class UIPopupList : MonoBehaviour
 {
 	public List<string> items = new List<string>();
-	public string selection;
+	public GameObject eventReceiver;
+	public string functionName;
+	private string mSelection;
+
+	public string selection
+	{
+		get { return mSelection; }
+		set
+		{
+			if (mSelection == value) return;
+			mSelection = value;
+			if (eventReceiver) eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
+		}
+	}
 }
 
+/// <summary>A new checked state is sent as functionName's argument to eventReceiver, where one is set.</summary>
 public class UICheckbox : MonoBehaviour
 {
-	public bool isChecked = true;
+	public GameObject eventReceiver;
+	public string functionName;
+	private bool mChecked = true;
+
+	public bool isChecked
+	{
+		get { return mChecked; }
+		set
+		{
+			if (mChecked == value) return;
+			mChecked = value;
+			if (eventReceiver) eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
+		}
+	}
 }
 
 /// <summary>Holds typed text; submitting sends functionName to eventReceiver.</summary>

@@ -12,6 +12,8 @@ public class PlayerSelectionManager : MonoBehaviour {
 	public GameObject PlayBtn;
 	
 	private GameManager gameManager;
+	// The name each box took from the figure it held.
+	private System.Collections.Generic.Dictionary<UIInput, string> figureNames = new System.Collections.Generic.Dictionary<UIInput, string>();
 	
 	private void Awake() {
 		gameManager = GameManager.Instance;
@@ -91,14 +93,23 @@ public class PlayerSelectionManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sent by a dropped figure: every name box that holds a figure takes its name.
+	/// Sent by a dropped figure: every name box that holds a figure takes its name; a box that a figure has
+	/// left loses the name it gave, while a name typed since stays.
 	/// </summary>
 	private void CheckSlots() {
 		foreach (UIInput[] boxes in new UIInput[][] { InputBoxesOnePlayer, InputBoxesTwoPlayers, InputBoxesThreePlayers, InputBoxesFourPlayers }) {
 			foreach (UIInput input in boxes) {
 				DragDropItem item = input.GetComponentInChildren<DragDropItem>();
+				string given;
 				if (item != null) {
 					input.text = item.Name;
+					figureNames[input] = item.Name;
+				}
+				else if (figureNames.TryGetValue(input, out given)) {
+					if (input.text.Equals(given)) {
+						input.text = string.Empty;
+					}
+					figureNames.Remove(input);
 				}
 			}
 		}

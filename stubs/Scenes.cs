@@ -309,6 +309,7 @@ public static class StandInScenes
 		Zone(board, "X1_20", 0, 0.2f, 9);
 		Zone(board, "X2_20", -0.2f, 0, 10);
 		Zone(board, "X3_20", 0, -0.2f, 11);
+		Zone(board, "X1_1", 0.2f, 0.2f, 9);
 		Zone(board, "Surround", 0, 0, 8, 1.2f, 0.02f);
 
 		GameObject replay = Make("ReplayManager");

@@ -68,6 +68,7 @@ public static class Game
 			case "X1_20": Host.Tilt(-4, 0); break;
 			case "X2_20": Host.Tilt(0, -4); break;
 			case "X3_20": Host.Tilt(4, 0); break;
+			case "X1_1": Host.Tilt(-4, 4); break;
 			default: Host.Tilt(0, 8); break;
 		}
 		Host.Wait(0.1f);

@@ -12,7 +12,12 @@ public class GameplayTests
 		GameManager.Instance.DoubleIn = doubleIn;
 		GameManager.Instance.DoubleOut = doubleOut;
 		Game.StartGame("X01Scene", "X01", 1, "Ann");
+	}
+
+	private static void Turn(params string[] zones)
+	{
 		Game.Aim();
+		foreach (string zone in zones) Game.Throw(zone);
 	}
 
 	[Fact]
@@ -146,42 +151,48 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void X01CountsDownFromADoubleInToADoubleOutCheckout()
+	public void X01CountsDownFromADoubleInToADoubleOutCheckoutAndRanksByPointsLeft()
 	{
-		X01(true, true);
-		Game.Throw("X1_20");
-		Assert.Equal(0, Game.Actual.TotalScore);
-		Game.Throw("X2_20");
-		Assert.Equal(40, Game.Actual.TotalScore);
-		Assert.Contains(Debug.History, line => line.StartsWith("Sound: DoubleIn"));
-		Assert.Equal("261", Game.Text("TargetLbl"));
-		Game.Throw("X3_20");
-		Assert.Equal(100, Game.Actual.TotalScore);
-		Assert.Equal("201", Game.Text("RankTotal1"));
+		GameManager.Instance.NumPoints = 301;
+		GameManager.Instance.DoubleIn = true;
+		GameManager.Instance.DoubleOut = true;
+		Game.StartGame("X01Scene", "X01", 1, "Ann", "Bob");
 		Game.Aim();
-		Game.Actual.TotalScore = 261;
-		Game.Throw("X2_20");
-		Assert.True(Game.Manager.GameplayManager.IsGameFinished);
+		Game.Throw("X1_25");
+		Game.Aim();
+		Game.Throw("X1_50");
+		Host.Tap("ContinueBtn");
+		Host.Wait(0.1f);
+		string[][] turns =
+		{
+			new[] { "X1_20", "X1_50", "X1_25" }, new[] { "X2_20", "X3_20", "X3_20" },
+			new[] { "X1_20", "X1_50", "X1_25" }, new[] { "X3_20", "X1_20", "X1_20" },
+			new[] { "X1_20", "X1_50", "X1_25" }, new[] { "X1_1", "X2_20" },
+		};
+		foreach (string[] turn in turns) Turn(turn);
+		Assert.Contains(Debug.History, line => line.StartsWith("Sound: DoubleIn"));
 		Assert.Contains(Debug.History, line => line.StartsWith("Sound: Winner"));
-		Assert.Equal("Ann", Game.Text("PlaceName1"));
+		Assert.Equal(new[] { "Ann", "Bob" }, new[] { Game.Text("PlaceName1"), Game.Text("PlaceName2") });
 		Assert.Equal("301", Game.Text("PlaceScore1"));
+		Assert.Equal("0", Game.Text("PlaceScore2"));
+		Host.Tap("ContinueBtn");
+		Host.Wait(0.1f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void X01BustsReturnToTheRoundStartAndAFinishMustBeADouble()
 	{
 		X01(false, true);
-		Game.Actual.InitialRoundScore = 250;
-		Game.Actual.TotalScore = 280;
-		Game.Throw("X1_20");
-		Assert.Equal(250, Game.Actual.TotalScore);
-		Assert.Contains(Debug.History, line => line.StartsWith("Sound: Busted"));
-		Game.Actual.TotalScore = 281;
-		Game.Throw("X1_20");
-		Assert.Equal(281, Game.Actual.TotalScore);
-		Game.Actual.TotalScore = 290;
+		Turn("X3_20", "X3_20", "X3_20");
+		Game.Aim();
 		Game.Throw("X3_20");
-		Assert.Equal(250, Game.Actual.TotalScore);
+		Game.Throw("X3_20");
+		Assert.Equal(180, Game.Actual.TotalScore);
+		Assert.Contains(Debug.History, line => line.StartsWith("Sound: Busted"));
+		Game.Throw("X1_50");
+		Turn("X1_50", "X1_1", "X1_20");
+		Assert.Equal(281, Game.Actual.TotalScore);
 		Assert.False(Game.Manager.GameplayManager.IsGameFinished);
 	}
 
@@ -189,13 +200,13 @@ public class GameplayTests
 	public void X01WithoutDoubleOutLeavesOneAndBustsOnlyPastZero()
 	{
 		X01(false, false);
-		Game.Throw("X1_25");
-		Assert.Equal(25, Game.Actual.TotalScore);
-		Game.Actual.TotalScore = 280;
-		Game.Throw("X1_20");
+		Turn("X3_20", "X3_20", "X3_20");
+		Game.Aim();
+		Game.Throw("X3_20");
+		Game.Throw("X3_20");
 		Assert.Equal(300, Game.Actual.TotalScore);
 		Game.Throw("X3_20");
-		Assert.Equal(0, Game.Actual.TotalScore);
+		Assert.Equal(180, Game.Actual.TotalScore);
 	}
 
 	[Fact]

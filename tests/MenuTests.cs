@@ -158,22 +158,31 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void FiguresDroppedOnNameBoxesGiveTheirNames()
+	public void FiguresDroppedOnNameBoxesGiveTheirNamesAndTakeThemAlongWhenTheyLeave()
 	{
-		Game.Boot();
-		Host.Tap("ArcadeBtn");
+		Unlocked();
+		Host.Tap("ClassicBtn");
+		Host.Select("Players", "2");
 		Host.Tap("ContinueBtn");
+		System.Func<string> names = () => GameObject.Find("Player1").GetComponent<UIInput>().text + "," + GameObject.Find("Player2").GetComponent<UIInput>().text;
 		Host.Drag("Ann", "GridBasic");
 		Assert.Equal("GridMii", GameObject.Find("Ann").transform.parent.gameObject.name);
-		Assert.False(Game.Shown("PlayBtn"));
-		Host.Drag("Dan", "Player1");
-		Assert.Equal("Dan", GameObject.Find("Player1").GetComponent<UIInput>().text);
+		Host.Drag("Bob", "Player1");
+		Host.Drag("Dan", "Player2");
+		Assert.Equal("Bob,Dan", names());
 		Assert.True(Game.Shown("PlayBtn"));
 		Host.Drag("Ann", "Player1");
 		Assert.Equal("GridMii", GameObject.Find("Ann").transform.parent.gameObject.name);
 		Host.Drag("Dan", "GridBasic");
+		Assert.Equal("Bob,", names());
+		Assert.False(Game.Shown("PlayBtn"));
+		Host.Drag("Bob", "Player2");
+		Assert.Equal(",Bob", names());
 		Host.Drag("Ann", "Player1");
-		Assert.Equal("Ann", GameObject.Find("Player1").GetComponent<UIInput>().text);
+		Host.Type("Player1", "Zed");
+		Host.Drag("Ann", "GridMii");
+		Assert.Equal("Zed,Bob", names());
+		Assert.True(Game.Shown("PlayBtn"));
 	}
 
 	[Fact]

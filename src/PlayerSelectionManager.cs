@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Each player count from 1 to 4 has its own input group, indexed count minus one in Inputs.
@@ -13,7 +14,7 @@ public class PlayerSelectionManager : MonoBehaviour {
 	
 	private GameManager gameManager;
 	// The name each box took from the figure it held.
-	private System.Collections.Generic.Dictionary<UIInput, string> figureNames = new System.Collections.Generic.Dictionary<UIInput, string>();
+	private Dictionary<UIInput, string> figureNames = new Dictionary<UIInput, string>();
 	
 	private void Awake() {
 		gameManager = GameManager.Instance;

@@ -24,8 +24,7 @@ public class ArcadeLevelsLoader {
         foreach (XmlNode levelVal in levelsLst)
         {
             XmlNodeList levelValues = levelVal.ChildNodes;
-            // Every child node, including non-Level elements and comments, adds an entry; those
-            // stay default with Id, Rounds and Target at 0.
+            // Only Level elements add an entry; comments and other nodes are skipped.
             foreach (XmlNode level in levelValues)
             {
                 Structs.ArcadeLevelData levelData;
@@ -45,8 +44,8 @@ public class ArcadeLevelsLoader {
                         else if (config.Name.Equals("Target"))
                             levelData.Target = int.Parse(config.InnerText);
                     }
+                    arcadeLevelsData.Add(levelData);
                 }
-                arcadeLevelsData.Add(levelData);
             }
         }
         

@@ -27,10 +27,10 @@ public class GameManager : ScriptableObject
 
 	private static GameManager instance;
 
-	private GameManager()
+	private void OnEnable()
 	{
-		// Runs when the static constructor creates the instance, so frame rate, gyro and
-		// orientation are set on first access.
+		// Runs once the static constructor has created the instance, so frame rate, gyro and
+		// orientation are set on first access; engine calls are refused inside the constructor.
 		Initialize();
 	}
 

@@ -6,9 +6,9 @@ public class RenderSettingsManager : MonoBehaviour {
 	void Awake() {
 		gameManager = GameManager.Instance;
 
-		// Picks one lighting preset at random each time a scene wakes; with a null list the scene
-		// keeps its own settings.
-		if (gameManager.RenderSetting != null) {
+		// Picks one lighting preset at random each time a scene wakes; with a null or empty list
+		// the scene keeps its own settings.
+		if (gameManager.RenderSetting != null && gameManager.RenderSetting.Count > 0) {
 			// The int overload of Random.Range excludes the max, so the index stays within the
 			// list.
 			int number = Random.Range (0, gameManager.RenderSetting.Count);

@@ -32,10 +32,15 @@ public class X01GameManager : GameplayManager
     public override void NextRound()
     {
         ResetAllPlayers();
-        // Once actualRound reaches NumRounds, this does nothing further.
+        // Once actualRound reaches NumRounds, the game ends ranked by points left.
         if (actualRound < gameManager.NumRounds)
         {
             Continue();
+        }
+        else
+        {
+            SetRanking();
+            BeginResult();
         }
     }
 

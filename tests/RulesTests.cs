@@ -63,6 +63,11 @@ public class RulesTests
 		Assert.Equal(1, levels[0].Rounds);
 		Assert.Equal(100, levels[0].Target);
 		Assert.True(levels[2].Target > levels[1].Target);
+
+		TextAsset commented = new TextAsset { text = "<ArcadeLevels><!-- easy --><Level><Id>1</Id><Rounds>2</Rounds><Target>50</Target></Level></ArcadeLevels>" };
+		levels = new ArcadeLevelsLoader().GetData(commented);
+		Assert.Single(levels);
+		Assert.Equal(2, levels[0].Rounds);
 	}
 
 	[Fact]

@@ -20,7 +20,8 @@ namespace UnityEngine
 	{
 		/// <summary>The scene registry: each level name builds its objects.</summary>
 		public static readonly Dictionary<string, System.Action> Levels = new Dictionary<string, System.Action>();
-		public static int targetFrameRate;
+		private static int frameRate;
+		public static int targetFrameRate { get { return frameRate; } set { ScriptableObject.Refuse("set_targetFrameRate"); frameRate = value; } }
 		public static string loadedLevelName = string.Empty;
 
 		public static void LoadLevel(string name)
@@ -40,8 +41,10 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 960;
-		public static int height = 640;
-		public static ScreenOrientation orientation;
+		private static int screenHeight = 640;
+		private static ScreenOrientation screenOrientation;
+		public static int height { get { ScriptableObject.Refuse("get_height"); return screenHeight; } set { screenHeight = value; } }
+		public static ScreenOrientation orientation { get { return screenOrientation; } set { ScriptableObject.Refuse("set_orientation"); screenOrientation = value; } }
 		public static bool lockCursor;
 	}
 
@@ -56,7 +59,8 @@ namespace UnityEngine
 		private static HashSet<string> pressed = new HashSet<string>();
 		private static HashSet<string> down = new HashSet<string>();
 		public static Vector3 mousePosition;
-		public static readonly Gyroscope gyro = new Gyroscope();
+		private static readonly Gyroscope gyroscope = new Gyroscope();
+		public static Gyroscope gyro { get { ScriptableObject.Refuse("get_gyro"); return gyroscope; } }
 
 		public static bool GetButtonDown(string buttonName) { return down.Contains(buttonName); }
 
@@ -73,7 +77,7 @@ namespace UnityEngine
 		{
 			pressed.Clear();
 			down.Clear();
-			gyro.attitude = Quaternion.identity;
+			gyroscope.attitude = Quaternion.identity;
 		}
 	}
 

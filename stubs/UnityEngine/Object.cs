@@ -51,11 +51,27 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
+		private static bool constructing;
+
+		/// <summary>As in Unity: the constructor runs with engine calls refused, then OnEnable runs.</summary>
 		public static T CreateInstance<T>() where T : ScriptableObject
 		{
-			return (T)System.Activator.CreateInstance(typeof(T), true);
+			T instance;
+			constructing = true;
+			try { instance = (T)System.Activator.CreateInstance(typeof(T), true); }
+			finally { constructing = false; }
+			MethodInfo onEnable = typeof(T).GetMethod("OnEnable", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (onEnable != null) onEnable.Invoke(instance, null);
+			return instance;
+		}
+
+		internal static void Refuse(string member)
+		{
+			if (constructing) throw new UnityException(member + " is not allowed to be called from a ScriptableObject constructor");
 		}
 	}
+
+	public class UnityException : System.Exception { public UnityException(string message) : base(message) { } }
 
 	public class GameObject : Object
 	{

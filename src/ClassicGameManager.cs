@@ -92,7 +92,7 @@ public class ClassicGameManager : GameplayManager
 
         foreach (Player player in playersManager.ActivePlayers)
         {
-            float tempScore = (float)player.TotalScore + ((float)player.NumPlayer / 100);
+            float tempScore = player.TotalScore + ((float)player.NumPlayer / 100);
             tempPlayers.Add(tempScore, player);
         }
 

@@ -142,7 +142,6 @@ public class DragDropItem : MonoBehaviour {
     float VariableResolution()
     {
         // Assumes a 1280-wide UI reference, unlike the 640 master resolution in Constants.
-        float proportion = 1280f / (float)Screen.width;
-        return proportion;
+        return 1280f / Screen.width;
     }
 }

@@ -33,7 +33,7 @@ public class UIViewport : MonoBehaviour
             Vector3 b = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
             // Builds the rect in normalized 0–1 screen units, with y growing upward. Example:
             // a=(100,500), b=(300,200) on a 400x600 screen gives (0.25, 0.333, 0.5, 0.5).
-            Rect rect = new Rect(a.x / (float)Screen.width, b.y / (float)Screen.height, (b.x - a.x) / (float)Screen.width, (a.y - b.y) / (float)Screen.height);
+            Rect rect = new Rect(a.x / Screen.width, b.y / Screen.height, (b.x - a.x) / Screen.width, (a.y - b.y) / Screen.height);
             // Orthographic size follows the viewport height, so fullSize applies when the rect
             // covers the whole screen.
             float num = this.fullSize * rect.height;

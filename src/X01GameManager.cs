@@ -97,7 +97,7 @@ public class X01GameManager : GameplayManager
             // Ranks by points left, fewest first. Example: target 301 and 250 scored by player 2
             // gives key 51.02. The NumPlayer / 100 term keeps keys unique for
             // SortedDictionary.Add.
-            float tempScore = (float)(gameManager.NumPoints - player.TotalScore) + ((float)player.NumPlayer / 100);
+            float tempScore = (gameManager.NumPoints - player.TotalScore) + ((float)player.NumPlayer / 100);
             tempPlayers.Add(tempScore, player);
         }
 

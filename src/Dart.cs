@@ -148,7 +148,7 @@ public class Dart : MonoBehaviour
 
 	private bool CheckDartsNear()
 	{
-		bool b = false;
+		bool bounce = false;
 		
 		Collider[] hitColliders = Physics.OverlapSphere(dartsManager.OffsetPoint.position, 0.005f);
 		
@@ -159,7 +159,7 @@ public class Dart : MonoBehaviour
 
 			if (porcentaje < Constants.PERCENTAGE_FAIL)
 			{
-				b = true;
+				bounce = true;
 			}
 			else
 			{
@@ -167,7 +167,7 @@ public class Dart : MonoBehaviour
 			}
 		}
 
-		return b;
+		return bounce;
 	}
 
 	private void DoRotation(Collider[] colliders)

@@ -85,21 +85,21 @@ public class PlayersManager : MonoBehaviour
     /// </summary>
     public bool HaveNextPlayer()
     {
-        bool flag = false;
+        bool hasNext = false;
 
         if (actualPosition < gameManager.Players.Length)
         {
-            flag = true;
+            hasNext = true;
             actualPlayer = activePlayers[actualPosition];
             actualPosition++;
         }
         else
         {
-            flag = false;
+            hasNext = false;
             actualPosition = 0;
         }
 
-        return flag;
+        return hasNext;
     }
 
     public void StartTurn()

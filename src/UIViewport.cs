@@ -29,23 +29,23 @@ public class UIViewport : MonoBehaviour
     {
         if (this.topLeft != null && this.bottomRight != null)
         {
-            Vector3 a = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-            Vector3 b = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+            Vector3 tl = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
+            Vector3 br = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
             // Builds the rect in normalized 0–1 screen units, with y growing upward. Example:
-            // a=(100,500), b=(300,200) on a 400x600 screen gives (0.25, 0.333, 0.5, 0.5).
-            Rect rect = new Rect(a.x / Screen.width, b.y / Screen.height, (b.x - a.x) / Screen.width, (a.y - b.y) / Screen.height);
+            // tl=(100,500), br=(300,200) on a 400x600 screen gives (0.25, 0.333, 0.5, 0.5).
+            Rect rect = new Rect(tl.x / Screen.width, br.y / Screen.height, (br.x - tl.x) / Screen.width, (tl.y - br.y) / Screen.height);
             // Orthographic size follows the viewport height, so fullSize applies when the rect
             // covers the whole screen.
-            float num = this.fullSize * rect.height;
+            float size = this.fullSize * rect.height;
 
             if (rect != this.mCam.rect)
             {
                 this.mCam.rect = rect;
             }
 
-            if (this.mCam.orthographicSize != num)
+            if (this.mCam.orthographicSize != size)
             {
-                this.mCam.orthographicSize = num;
+                this.mCam.orthographicSize = size;
             }
         }
     }

@@ -27,8 +27,7 @@ public class ArcadeLevelsLoader {
             // Only Level elements add an entry; comments and other nodes are skipped.
             foreach (XmlNode level in levelValues)
             {
-                Structs.ArcadeLevelData levelData;
-                levelData = new Structs.ArcadeLevelData();
+                Structs.ArcadeLevelData levelData = new Structs.ArcadeLevelData();
 
                 if (level.Name.Equals("Level"))
                 {

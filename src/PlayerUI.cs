@@ -94,7 +94,7 @@ public class PlayerUI : MonoBehaviour
 				UpdatePlayerFace(playersManager.ActualPlayer.NamePlayer);
 				UpdatePlayerName(playersManager.ActualPlayer.NamePlayer);
 				UpdateRound(gameManager.GameplayManager.ActualRound + 1);
-				// Shows darts left, e.g. NUM_DARTS_ARCADE of 9 after 2 throws shows 7.
+				// Shows darts left, e.g. 1 after 2 of the NUM_DARTS_ARCADE (3) throws.
 				UpdateNumDarts(Constants.NUM_DARTS_ARCADE - playersManager.ActualPlayer.ActualDart);
 				UpdateTargetScore(gameManager.NumPoints);
 				UpdateTotalScore(playersManager.ActualPlayer.GetArcadeLevelScore());
